@@ -43,6 +43,7 @@ public class BarrierSpawner : MonoBehaviour {
 		lastposition[1] = position[1];
 		lastposition[2] = position[2];
 		
+		bonuses = new GameObject[] {GameSystem.Instance.slower, GameSystem.Instance.shield, GameSystem.Instance.target};
 		start = false;
 		
 	}
