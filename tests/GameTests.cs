@@ -131,6 +131,7 @@ public class GameTests {
 			Assert.True(m.transform.position.y > -6.8f && m.transform.position.y < 5.6f);
 		}
 		Assert.Equal(22, Tagged("Wall").Count);
+		Assert.Contains(seen, o => o.tag == "SlowerBonus" || o.tag == "ShieldBonus" || o.tag == "TargetBonus");
 	}
 
 	[Fact]
@@ -199,5 +200,76 @@ public class GameTests {
 		Run("key Escape", "wait 1");
 		Assert.True(Host.quit);
 		Assert.Equal(1, Count("signed out"));
+	}
+
+	[Fact]
+	public void TheSlowBonusHalvesFallingAndSpawningForFiveSeconds(){
+		Launch(waves: false);
+		Run("down 540 251");
+		Drop(game.slower);
+		Run("wait 2");
+		Assert.True(Count("sound takeBonusSound") > 0);
+		Assert.Equal(1.6f, game.spawnSpeed, 0.0001f);
+		Transform text = GUIScript.Instance.slowText.transform;
+		Assert.True(text.position == Vector3.zero);
+		Run("wait 60");
+		Assert.InRange(game.speed.y, -4.1f, -3.8f);
+		Assert.Equal("SPEED\nSLOW", UIScript.Instance.speedText.text);
+		Assert.True(text.localScale.x > 4);
+		Run("wait 60");
+		Assert.True(text.position == new Vector3(0, game.targetWidth.y, 0));
+		Run("wait 240");
+		Assert.False(MyPlayer.Instance.slow);
+		Assert.Equal(-8f, game.speed.y, 0.15f);
+		Assert.Equal(0.8f, game.spawnSpeed, 0.0001f);
+	}
+
+	[Fact]
+	public void TheShieldBonusFlashesAndStopsBarriersForFiveSeconds(){
+		Launch(waves: false);
+		Run("down 540 251");
+		Drop(game.shield);
+		Run("wait 2");
+		Assert.True(game.playerShield.transform.position == player.transform.position - new Vector3(0, 0.2f, 0));
+		Drop(game.barrier);
+		Run("wait 10");
+		Assert.Equal(1, Count("sound shieldSound"));
+		Assert.Equal(GameState.Playing, GameStateManager.GameState);
+		Run("wait 200");
+		Assert.True(game.playerShield.renderer.material.color.a < 1);
+		Run("wait 100");
+		Assert.False(MyPlayer.Instance.shield);
+		Assert.Equal(-game.targetWidth.y - game.playerShield.renderer.bounds.extents.y * 3, game.playerShield.transform.position.y);
+	}
+
+	[Fact]
+	public void TheAimBonusTurnsABarrierInsideItAndThePlayerRed(){
+		Launch(waves: false);
+		Run("down 540 251");
+		Drop(game.target);
+		Run("wait 2");
+		Assert.True(game.playerTarget.transform.position == player.transform.position);
+		GameObject barrier = Drop(game.barrier, 1.2f);
+		Run("wait 3");
+		Assert.Equal(1, Count("sound targetSound"));
+		Assert.Equal(Color.red, barrier.renderer.material.color);
+		Assert.Equal(Color.red, player.renderer.material.color);
+		Run("move 1080 251", "wait 2");
+		Assert.Equal(new Color(1, 1, 1, 1), barrier.renderer.material.color);
+		Assert.Equal(new Color(1, 1, 1, 1), player.renderer.material.color);
+		Run("wait 300");
+		Assert.False(MyPlayer.Instance.target);
+		Assert.True(game.playerTarget.transform.position.y < -game.targetWidth.y);
+	}
+
+	[Fact]
+	public void AllThreeBonusesAtOnceUnlockTheirAchievement(){
+		Launch(waves: false);
+		Run("down 540 251");
+		Drop(game.slower);
+		Drop(game.shield);
+		Drop(game.target);
+		Run("wait 2", "click UIScript.ShowAchievements");
+		Assert.Contains("YOUR_ACHIEVEMENT_ALL_BONUSES_ID", output.ToString().TrimEnd().Split('\n').Last());
 	}
 }
