@@ -272,4 +272,64 @@ public class GameTests {
 		Run("wait 2", "click UIScript.ShowAchievements");
 		Assert.Contains("YOUR_ACHIEVEMENT_ALL_BONUSES_ID", output.ToString().TrimEnd().Split('\n').Last());
 	}
+
+	[Fact]
+	public void TheLeaderboardShowsTheNewBestOfARun(){
+		Launch("0", waves: false);
+		long best = Board() + 1;
+		Run("down 540 251");
+		game.score = best.ToString();
+		Drop(game.barrier);
+		Run("wait 2", "click UIScript.ShowScore");
+		string[] lines = output.ToString().TrimEnd().Split('\n');
+		Assert.Equal("sound clickSound", lines[lines.Length - 2].Trim());
+		Assert.Equal("leaderboard YOUR_LEADERBOARD_ID: " + best, lines.Last().Trim());
+	}
+
+	[Fact]
+	public void ReachingTenPointsUnlocksItsAchievementOnce(){
+		Launch(waves: false);
+		Run("down 540 251");
+		game.score = "9";
+		UnityEngine.Object.Instantiate(game.flag, new Vector3(0, -6, 0), Quaternion.identity);
+		Run("wait 5", "click UIScript.ShowAchievements");
+		string unlocked = output.ToString().TrimEnd().Split('\n').Last().Trim();
+		Assert.Single(unlocked.Substring("achievements: ".Length).Split(", "), "YOUR_ACHIEVEMENT_10_ID");
+	}
+
+	[Fact]
+	public void SendScorePostsTheStoredBest(){
+		Launch();
+		long best = Board() + 5;
+		Launch(best.ToString());
+		Run("click SendScore.AddScore");
+		Assert.Equal(best, Board());
+	}
+
+	[Fact]
+	public void AfterSignOutANewBestDoesNotReachTheBoard(){
+		Launch("0", waves: false);
+		long best = Board();
+		Run("click UIScript.SignOutGoogle");
+		Assert.Equal(1, Count("signed out"));
+		Run("down 540 251");
+		game.score = (best + 1).ToString();
+		Drop(game.barrier);
+		Run("wait 2");
+		Assert.Equal(best, Board());
+	}
+
+	[Fact]
+	public void AnInterstitialShowsOnSomeDeathsAtMostOnceARun(){
+		int shown = 0;
+		for(int run = 0; run < 80; run++){
+			Launch(waves: false);
+			Run("down 540 251");
+			Drop(game.barrier);
+			Run("wait 10");
+			Assert.InRange(Count("ad interstitial Default") - shown, 0, 1);
+			shown = Count("ad interstitial Default");
+		}
+		Assert.InRange(shown, 2, 30);
+	}
 }

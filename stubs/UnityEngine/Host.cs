@@ -65,10 +65,10 @@ namespace UnityEngine {
 			Input.keysDown.Add(key);
 		}
 
-		// A UI button's click: the public method of the live component whose type is named.
+		// A UI button's click: the public method of the scene's component whose type is named.
 		public static void Click(string typeAndMethod){
 			string[] part = typeAndMethod.Split('.');
-			Component target = Live().SelectMany(o => o.components).First(c => c.GetType().Name == part[0]);
+			Component target = scene.SelectMany(o => o.components).First(c => c.GetType().Name == part[0]);
 			target.GetType().GetMethod(part[1]).Invoke(target, null);
 		}
 
