@@ -51,10 +51,6 @@ namespace UnityEngine {
 		public Renderer renderer { get { return owner.renderer; } }
 		public Rigidbody2D rigidbody2D { get { return owner.rigidbody2D; } }
 
-		public T GetComponent<T>() where T : Component {
-			return owner.GetComponent<T>();
-		}
-
 		// The copy's arrays are its own, so an instance shares no state with its prefab.
 		internal virtual Component Copy(GameObject to){
 			Component c = (Component)MemberwiseClone();
