@@ -41,12 +41,25 @@ public class GameTests {
 		return Host.Live().Where(o => o.tag == tag).ToList();
 	}
 
+	string[] Lines(){
+		return output.ToString().TrimEnd().Split('\n').Select(l => l.Trim()).ToArray();
+	}
+
 	int Count(string line){
-		return output.ToString().Split('\n').Count(l => l.Trim() == line);
+		return Lines().Count(l => l == line);
+	}
+
+	static GameObject Place(GameObject prefab, Vector3 at){
+		return (GameObject)UnityEngine.Object.Instantiate(prefab, at, Quaternion.identity);
 	}
 
 	GameObject Drop(GameObject prefab, float above = 0.6f){
-		return (GameObject)UnityEngine.Object.Instantiate(prefab, player.transform.position + new Vector3(0, above, 0), Quaternion.identity);
+		return Place(prefab, player.transform.position + new Vector3(0, above, 0));
+	}
+
+	// A flag just above the destroyer, which it reaches in the next frame.
+	GameObject FlagAtTheBottom(){
+		return Place(game.flag, new Vector3(0, -6, 0));
 	}
 
 	// Holds on, each frame moving to a lane that no near barrier falls in; returns every object seen.
@@ -68,7 +81,7 @@ public class GameTests {
 	// The best score that the leaderboard shows now.
 	long Board(){
 		Run("click ScoreBtn.ShowHighScories");
-		string last = output.ToString().TrimEnd().Split('\n').Last();
+		string last = Lines().Last();
 		return last.EndsWith("no score") ? 0 : long.Parse(last.Substring(last.LastIndexOf(' ') + 1));
 	}
 
@@ -138,7 +151,7 @@ public class GameTests {
 	public void AFlagReachingTheBottomScoresAndSpeedsUp(){
 		Launch(waves: false);
 		Run("down 540 251");
-		GameObject flag = (GameObject)UnityEngine.Object.Instantiate(game.flag, new Vector3(0, -6, 0), Quaternion.identity);
+		GameObject flag = FlagAtTheBottom();
 		Run("wait 2");
 		Assert.Equal(1, Count("sound scoreSound"));
 		Assert.Equal("1", game.score);
@@ -163,7 +176,7 @@ public class GameTests {
 	public void ABarrierKillsThePlayerStopsAllAndSavesTheNewBest(){
 		Launch("0", waves: false);
 		Run("down 540 251");
-		UnityEngine.Object.Instantiate(game.flag, new Vector3(0, -6, 0), Quaternion.identity);
+		FlagAtTheBottom();
 		Run("wait 2");
 		GameObject barrier = Drop(game.barrier);
 		Run("wait 2");
@@ -270,7 +283,7 @@ public class GameTests {
 		Drop(game.shield);
 		Drop(game.target);
 		Run("wait 2", "click UIScript.ShowAchievements");
-		Assert.Contains("YOUR_ACHIEVEMENT_ALL_BONUSES_ID", output.ToString().TrimEnd().Split('\n').Last());
+		Assert.Contains("YOUR_ACHIEVEMENT_ALL_BONUSES_ID", Lines().Last());
 	}
 
 	[Fact]
@@ -281,9 +294,9 @@ public class GameTests {
 		game.score = best.ToString();
 		Drop(game.barrier);
 		Run("wait 2", "click UIScript.ShowScore");
-		string[] lines = output.ToString().TrimEnd().Split('\n');
-		Assert.Equal("sound clickSound", lines[lines.Length - 2].Trim());
-		Assert.Equal("leaderboard YOUR_LEADERBOARD_ID: " + best, lines.Last().Trim());
+		string[] lines = Lines();
+		Assert.Equal("sound clickSound", lines[lines.Length - 2]);
+		Assert.Equal("leaderboard YOUR_LEADERBOARD_ID: " + best, lines.Last());
 	}
 
 	[Fact]
@@ -291,9 +304,9 @@ public class GameTests {
 		Launch(waves: false);
 		Run("down 540 251");
 		game.score = "9";
-		UnityEngine.Object.Instantiate(game.flag, new Vector3(0, -6, 0), Quaternion.identity);
+		FlagAtTheBottom();
 		Run("wait 5", "click UIScript.ShowAchievements");
-		string unlocked = output.ToString().TrimEnd().Split('\n').Last().Trim();
+		string unlocked = Lines().Last();
 		Assert.Single(unlocked.Substring("achievements: ".Length).Split(", "), "YOUR_ACHIEVEMENT_10_ID");
 	}
 
