@@ -232,7 +232,7 @@ public class GameSystem : MonoBehaviour {
 			Social.ReportProgress( "YOUR_ACHIEVEMENT_500_ID", 100.0, (bool success) => {});		
 		}
 		if(System.Convert.ToInt32 (score) == 1000){		
-			Social.ReportProgress( "YOUR_LEADERBOARD_ID", 100.0, (bool success) => {});	
+			Social.ReportProgress( "YOUR_ACHIEVEMENT_1000_ID", 100.0, (bool success) => {});	
 		}
 		if(MyPlayer.Instance.slow && MyPlayer.Instance.shield && MyPlayer.Instance.target){		
 			Social.ReportProgress( "YOUR_ACHIEVEMENT_ALL_BONUSES_ID", 100.0, (bool success) => {});		

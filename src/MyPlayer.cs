@@ -191,7 +191,7 @@ public class MyPlayer : MonoBehaviour {
 	/// </summary>
 	public void EndBonuses(){
 		GameSystem.Instance.playerTarget.transform.position = new Vector3(0,- GameSystem.Instance.targetWidth.y - GameSystem.Instance.playerTarget.renderer.bounds.extents.y *4,0);
-		GameSystem.Instance.playerShield.transform.position = new Vector3(0,- GameSystem.Instance.targetWidth.y - GameSystem.Instance.playerTarget.renderer.bounds.extents.y *3,0);
+		GameSystem.Instance.playerShield.transform.position = new Vector3(0,- GameSystem.Instance.targetWidth.y - GameSystem.Instance.playerShield.renderer.bounds.extents.y *3,0);
 		shield = false;
 		slow = false;
 		target = false;
