@@ -60,8 +60,8 @@ public class MyPlayer : MonoBehaviour {
 	
 	void MovePlayer(){
 		
-		Vector3 cellNumber = GameSystem.Instance.cam.ScreenToWorldPoint(Input.mousePosition);		
-		Vector3 position = new Vector3(cellNumber.x,transform.position.y,0);		
+		Vector3 pointerPosition = GameSystem.Instance.cam.ScreenToWorldPoint(Input.mousePosition);		
+		Vector3 position = new Vector3(pointerPosition.x,transform.position.y,0);		
 		// Snaps the pointer to cell steps. (int)(x*2) truncates toward zero, e.g. x 1.3 gives 2
 		// and x -0.4 gives 0, then the result is clamped to the walls.
 		float width = Mathf.Clamp(GameSystem.Instance.cellSize * ((int) (position.x * 2)),-maxWidth,maxWidth);		
