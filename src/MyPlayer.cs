@@ -124,8 +124,8 @@ public class MyPlayer : MonoBehaviour {
 		flash.renderer.material.color = new Color(1, 1, 1, 1);
 		float timeFor = Time.time - timerStart;
 		if(timeFor >= 2.5f){
-			alpha = 1f * Mathf.Sin((10/(5f-timeFor)) * timeFor);					
-			if(alpha < 0) alpha = 1f * -Mathf.Sin((10/(5f-timeFor)) * timeFor);
+			alpha = Mathf.Sin((10/(5f-timeFor)) * timeFor);					
+			if(alpha < 0) alpha = -Mathf.Sin((10/(5f-timeFor)) * timeFor);
 			Color flashColor = new Color(1f, 1f, 1f, alpha);
 			flash.renderer.material.color = flashColor;
 		}
@@ -161,7 +161,7 @@ public class MyPlayer : MonoBehaviour {
 	}
 	
 	void StartTarget(){
-		GameSystem.Instance.playerTarget.transform.position = new Vector3(transform.position.x, transform.position.y,transform.position.z);
+		GameSystem.Instance.playerTarget.transform.position = transform.position;
 		Flashing(GameSystem.Instance.playerTarget, targetStartTime);
 		
 		if(Time.time - targetStartTime>= 5){
