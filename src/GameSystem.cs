@@ -257,7 +257,7 @@ public class GameSystem : MonoBehaviour {
 				realMaxScore = System.Convert.ToInt32 (score);
 				maxScore = System.Convert.ToString (realMaxScore);				
 				PlayerPrefs.SetString("maxScore", maxScore);
-				Social.ReportScore(System.Convert.ToInt32 (maxScore), GameSystem.Instance.leaderBoard, (bool success)=>{});	
+				Social.ReportScore(realMaxScore, GameSystem.Instance.leaderBoard, (bool success)=>{});	
 			}
 			
 			
