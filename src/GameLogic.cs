@@ -42,7 +42,7 @@ public class GameLogic : MonoBehaviour {
 			ChartboostSDK.Chartboost.cacheInterstitial(ChartboostSDK.CBLocation.Default);
 			Time.timeScale = 1;
 			GUIScript.Instance.introMenu.SetActive(true);
-			GUIScript.Instance.introMenu.transform.position = new Vector3(0,0,0);
+			GUIScript.Instance.introMenu.transform.position = Vector3.zero;
 			UIScript.Instance.ShowMenu("Intro");
 			
 		}
@@ -59,7 +59,7 @@ public class GameLogic : MonoBehaviour {
 		{
 			OffCols();
 			GUIScript.Instance.introMenu.SetActive(true);
-			GUIScript.Instance.introMenu.transform.position =  new Vector3(0,0,0);
+			GUIScript.Instance.introMenu.transform.position =  Vector3.zero;
 			// Freezes physics and Invoke timers, which also halts barrier spawning.
 			Time.timeScale = 0;
 		}
